@@ -1,0 +1,85 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class ScrolMdouleTest : MonoBehaviour
+{
+    public ScrollRect srect;
+    private Vector2 firstPressPos;
+    private Vector2 secondPressPos;
+    private Vector2 currentSwip;
+    public GameObject preFabInst;
+    private GameObject move;
+    public Button[] rectBtn;
+    private bool objDrag;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+       
+    }
+    public void ScrollDragBegin()
+    {
+        
+    }
+    public void scrooldragEng()
+    {
+       
+    }
+    public void ButtonDown()
+    {
+        // Swipe direction is measured from this press position.
+        firstPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        objDrag = false;
+    }
+    public void ButtonDrag()
+    {
+      
+        
+        secondPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        currentSwip = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+        // Normalized so the 0.5 bounds test direction, not distance; e.g. (0.3, -0.95) counts as
+        // down.
+        currentSwip.Normalize();
+        Vector3 poss = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+
+        // objDrag allows one copy per press; ButtonDown clears it.
+        if (currentSwip.y < 0 && currentSwip.x > -0.5f && currentSwip.x < 0.5f && !objDrag)
+        {
+            Debug.Log("down swipe");
+            move = Instantiate(preFabInst, poss, Quaternion.identity);
+            objDrag = true;
+        }
+        if (currentSwip.x < 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
+        {
+            Debug.Log("left swipe " + srect.content.anchoredPosition.x);
+           
+        }
+        if (currentSwip.x > 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
+        {
+            Debug.Log("right swipe");
+        }
+        // The copy follows the pointer with z held at 0.
+        if (objDrag)
+        {
+            Vector3 movevaaa = new Vector3(poss.x, poss.y, 0f);
+            move.transform.position = movevaaa;
+        }
+      
+    }
+    public void ButtonUp()
+    {
+
+    }
+
+    public void MovebtnSelect()
+    {
+        Debug.Log("Move item Select");
+    }
+}
