@@ -31,6 +31,11 @@ public class AdsHandler : MonoBehaviour {
 
 	}
 
+	// The handler set up in the scene, with its inspector ids, is the shared Instance.
+	void Awake () {
+		instance = this;
+	}
+
 	public static AdsHandler Instance {
 
 		get{ 
