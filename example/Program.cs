@@ -117,27 +117,16 @@ public static class Host
     {
         GameObject target = Named(name);
         if (target == null) return;
-        MonoBehaviour script = target.GetComponents<MonoBehaviour>().FirstOrDefault(c => Method(c, method) != null);
+        MonoBehaviour script = target.GetComponents<MonoBehaviour>().FirstOrDefault(c => Engine.Method(c, method) != null);
         if (script == null)
         {
             Console.WriteLine("no method " + method + " on " + name);
             return;
         }
-        MethodInfo m = Method(script, method);
-        object[] args = m.GetParameters().Select(p => Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        try
-        {
-            m.Invoke(script, args);
-        }
-        catch (TargetInvocationException e)
-        {
-            Console.WriteLine(e.InnerException);
-        }
+        ParameterInfo parameter = Engine.Method(script, method).GetParameters().FirstOrDefault();
+        Engine.Send(script, method, parameter == null ? null : Convert.ChangeType(argument, parameter.ParameterType, CultureInfo.InvariantCulture));
         Engine.Frame(FrameTime);
     }
-
-    static MethodInfo Method(MonoBehaviour script, string name) =>
-        script.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
     static void Show(string name)
     {

@@ -82,7 +82,7 @@ namespace DG.Tweening
                 // The start value is taken when the delay ends; an angle turns the shorter way.
                 started = true;
                 from = get();
-                if (angles) to = from + new Vector3(Turn(from.x, to.x), Turn(from.y, to.y), Turn(from.z, to.z));
+                if (angles) to = from + new Vector3(Transform.DeltaAngle(from.x, to.x), Transform.DeltaAngle(from.y, to.y), Transform.DeltaAngle(from.z, to.z));
             }
             float played = (elapsed - delay) / duration;
             if (played >= loops)
@@ -98,8 +98,6 @@ namespace DG.Tweening
             set(value);
             return true;
         }
-
-        static float Turn(float from, float to) => ((to - from) % 360 + 540) % 360 - 180;
 
         float Eased(float t)
         {

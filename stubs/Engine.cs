@@ -101,10 +101,14 @@ namespace UnityEngine
             if (Input.released) pressed = null;
         }
 
-        /// <summary>Calls a script's method by name, public or private, as Unity does.</summary>
-        internal static bool Send(Component c, string method, object value = null)
+        /// <summary>A script's method of that name, public or private, or null.</summary>
+        public static MethodInfo Method(Component c, string method) =>
+            c is MonoBehaviour ? c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+
+        /// <summary>Calls a script's method by name, as Unity does; false when it has none.</summary>
+        public static bool Send(Component c, string method, object value = null)
         {
-            MethodInfo m = c is MonoBehaviour ? c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+            MethodInfo m = Method(c, method);
             if (m == null) return false;
             try
             {

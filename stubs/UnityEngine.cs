@@ -90,8 +90,9 @@ namespace UnityEngine
         /// <summary>Calls that method, public or private, on each script of this object.</summary>
         public void SendMessage(string methodName, object value = null)
         {
-            if (components.ToArray().Count(c => Engine.Send(c, methodName, value)) == 0)
-                Debug.Log("SendMessage " + methodName + " has no receiver!");
+            bool received = false;
+            foreach (Component c in components.ToArray()) received |= Engine.Send(c, methodName, value);
+            if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
         }
     }
 
@@ -154,6 +155,9 @@ namespace UnityEngine
         }
 
         static float Wrap(float angle) => (angle % 360 + 360) % 360;
+
+        /// <summary>The shorter turn from one angle to another, for the tweens.</summary>
+        internal static float DeltaAngle(float from, float to) => ((to - from) % 360 + 540) % 360 - 180;
     }
 
     public class RectTransform : Transform

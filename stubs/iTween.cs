@@ -45,5 +45,5 @@ public class iTween : MonoBehaviour
     }
 
     float Turn(float angle, string axis) =>
-        args.ContainsKey(axis) ? ((Convert.ToSingle(args[axis]) - angle) % 360 + 540) % 360 - 180 : 0;
+        args.ContainsKey(axis) ? Transform.DeltaAngle(angle, Convert.ToSingle(args[axis])) : 0;
 }
