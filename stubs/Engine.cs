@@ -58,14 +58,14 @@ namespace UnityEngine
             for (bool any = true; any; )
             {
                 any = false;
-                foreach (MonoBehaviour b in Scripts().Where(b => !b.started && b.enabled))
+                foreach (MonoBehaviour b in Active<MonoBehaviour>().Where(b => !b.started && b.enabled))
                 {
                     b.started = any = true;
                     Send(b, "Start");
                 }
             }
             Pointer();
-            foreach (MonoBehaviour b in Scripts())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
             // Each coroutine step runs at the time that it asked for, however long the frame is.
             for (int i = 0; i < routines.Count; i++)
@@ -77,8 +77,9 @@ namespace UnityEngine
             SceneManager.LoadPending();
         }
 
-        static MonoBehaviour[] Scripts() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
+        /// <summary>The components of that type on the scene's active objects, as they are now.</summary>
+        internal static T[] Active<T>() =>
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
 
         /// <summary>
         /// The nearest collider under the pointer gets OnMouseDown and OnPointerDown on the press,

@@ -36,8 +36,7 @@ namespace UnityEngine
             if (!(obj is null)) Engine.destroyQueue.Add(obj);
         }
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Engine.Active<T>().FirstOrDefault();
 
         public static void DontDestroyOnLoad(Object target) =>
             (target as GameObject ?? ((Component)target).gameObject).kept = true;
@@ -306,15 +305,14 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             float nearest = maxDistance;
-            foreach (GameObject g in Engine.objects.Where(o => o.activeInHierarchy))
+            foreach (BoxCollider box in Engine.Active<BoxCollider>())
             {
-                BoxCollider box = g.GetComponent<BoxCollider>();
-                if (box is null || !box.enabled) continue;
-                Vector3 c = g.transform.position + box.center;
+                if (!box.enabled) continue;
+                Vector3 c = box.transform.position + box.center;
                 float distance = c.z - box.size.z / 2 - ray.origin.z;
                 if (Math.Abs(ray.origin.x - c.x) > box.size.x / 2 || Math.Abs(ray.origin.y - c.y) > box.size.y / 2 || distance < 0 || distance >= nearest) continue;
                 nearest = distance;
-                hitInfo = new RaycastHit { transform = g.transform, collider = box };
+                hitInfo = new RaycastHit { transform = box.transform, collider = box };
             }
             return !(hitInfo.collider is null);
         }
