@@ -31,16 +31,22 @@ public class AdsHandler : MonoBehaviour {
 
 	}
 
-	// The handler set up in the scene, with its inspector ids, is the shared Instance.
+	// The first handler set up in a scene, with its inspector ids, is the shared Instance. One built
+	// by loading that scene again stays idle, so each ad event is handled once.
 	void Awake () {
-		instance = this;
+		if (instance == null) {
+			instance = this;
+		}
 	}
 
 	public static AdsHandler Instance {
 
 		get{ 
 			if (instance == null) {
-				instance = new AdsHandler();
+				instance = FindObjectOfType<AdsHandler>();
+			}
+			if (instance == null) {
+				instance = new GameObject("AdsHandler").AddComponent<AdsHandler>();
 			}
 			return instance;
 		}
@@ -48,6 +54,9 @@ public class AdsHandler : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		if (instance != this) {
+			return;
+		}
 		// Keeps this object across scene loads so the event handlers subscribed below stay
 		// attached for the whole session.
 		DontDestroyOnLoad(this.gameObject);

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Pulses the tk2dSprite alpha between min and max. It moves 0.01 every 0.01 seconds, and each fade
-/// starts the other when it finishes.
+/// starts the other when it finishes, the fade down a frame later so that min and max left equal
+/// don't start each other without end.
 /// </summary>
 public class AlphaUpDown : MonoBehaviour
 {
@@ -30,6 +31,7 @@ public class AlphaUpDown : MonoBehaviour
             yield return new WaitForSeconds(0.01f);
         }
 
+        yield return null;
         StartCoroutine(FadeAlphaDown());
     }
 

@@ -237,5 +237,11 @@ public class Drag : MonoBehaviour
         }
     }
 
+    // A drop destroys this script mid-drag, so OnMouseUp never comes; the drag ends here instead.
+    void OnDestroy()
+    {
+        OnMouseUp();
+    }
+
     #endregion MouseDown/Drag/Up
 }

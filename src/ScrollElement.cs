@@ -80,9 +80,9 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
                 // high, more than 270 down.
                 if (down && currentSwip.y < (Screen.height / 4) * -1f)
                 {
-                    currentSwip.Normalize();
+                    Vector2 direction = currentSwip.normalized;
                     // With a unit vector, |x| < 0.5 keeps the swipe within 30 degrees of vertical.
-                    if (currentSwip.y < 0 && currentSwip.x > -0.5f && currentSwip.x < 0.5f)
+                    if (direction.y < 0 && direction.x > -0.5f && direction.x < 0.5f)
                     {
                         Debug.Log("down swipe");
                         if (!inst)
@@ -99,8 +99,8 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
                 // spawn.
                 if (up && currentSwip.y > (Screen.height / 4))
                 {
-                    currentSwip.Normalize();
-                    if (currentSwip.y > 0 && currentSwip.x > -0.5f && currentSwip.x < 0.5f)
+                    Vector2 direction = currentSwip.normalized;
+                    if (direction.y > 0 && direction.x > -0.5f && direction.x < 0.5f)
                     {
                         Debug.Log("up swipe");
                         if (!inst)
@@ -114,8 +114,8 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
                 }
                 if (left && currentSwip.x < (Screen.width / 4) * -1f)
                 {
-                    currentSwip.Normalize();
-                    if (currentSwip.x < 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
+                    Vector2 direction = currentSwip.normalized;
+                    if (direction.x < 0 && direction.y > -0.5f && direction.y < 0.5f)
                     {
                         Debug.Log("left swipe");
                         if (!inst)
@@ -129,8 +129,8 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
                 }
                 if (right && currentSwip.x > (Screen.width / 4))
                 {
-                    currentSwip.Normalize();
-                    if (currentSwip.x > 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
+                    Vector2 direction = currentSwip.normalized;
+                    if (direction.x > 0 && direction.y > -0.5f && direction.y < 0.5f)
                     {
                         Debug.Log("right swipe");
                         if (!inst)

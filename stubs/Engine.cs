@@ -164,6 +164,7 @@ namespace UnityEngine
         {
             if (o is Component c)
             {
+                if (!c.destroyed) Send(c, "OnDestroy");
                 c.gameObject.components.Remove(c);
                 c.destroyed = true;
                 return;
@@ -177,7 +178,11 @@ namespace UnityEngine
         {
             objects.Remove(g);
             g.destroyed = g.transform.destroyed = true;
-            foreach (Component c in g.components) c.destroyed = true;
+            foreach (Component c in g.components.ToArray())
+            {
+                Send(c, "OnDestroy");
+                c.destroyed = true;
+            }
             for (int i = 0; i < g.transform.childCount; i++) Remove(g.transform.GetChild(i).gameObject);
         }
     }

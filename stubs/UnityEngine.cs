@@ -176,6 +176,8 @@ namespace UnityEngine
             if (length > 0) { x /= length; y /= length; }
         }
 
+        public Vector2 normalized { get { Vector2 v = this; v.Normalize(); return v; } }
+
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
     }

@@ -1,3 +1,4 @@
+using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
@@ -29,6 +30,14 @@ public class AdsTests : GameTest
             "AppLovin: interstitial shown");
         // The one preloaded AppLovin interstitial is used.
         Assert.DoesNotContain("AppLovin", Type("send Ads ShowApplovinIntestitial"));
+    }
+
+    [Fact]
+    public void MixingPlayedOnItsOwnGetsAHandlerThatStarts()
+    {
+        // With no ads screen before it, Scene1 asks for the handler, and one is made and started.
+        Engine.Reset();
+        Assert.Contains("AdMob: banner  shown at BOTTOM_CENTER", Type("load 1\nwait 0.1"));
     }
 
     [Fact]
