@@ -164,9 +164,8 @@ namespace UnityEngine
         {
             if (o is Component c)
             {
-                if (!c.destroyed) Send(c, "OnDestroy");
+                Release(c);
                 c.gameObject.components.Remove(c);
-                c.destroyed = true;
                 return;
             }
             var g = (GameObject)o;
@@ -178,12 +177,15 @@ namespace UnityEngine
         {
             objects.Remove(g);
             g.destroyed = g.transform.destroyed = true;
-            foreach (Component c in g.components.ToArray())
-            {
-                Send(c, "OnDestroy");
-                c.destroyed = true;
-            }
+            foreach (Component c in g.components.ToArray()) Release(c);
             for (int i = 0; i < g.transform.childCount; i++) Remove(g.transform.GetChild(i).gameObject);
+        }
+
+        /// <summary>A script's OnDestroy runs once, as in Unity, and the component then compares equal to null.</summary>
+        static void Release(Component c)
+        {
+            if (!c.destroyed) Send(c, "OnDestroy");
+            c.destroyed = true;
         }
     }
 }
