@@ -206,7 +206,7 @@ public static class Host
         element.srct = list;
         element.preFabInst = Resources.Load<GameObject>("ItemCopy");
         element.down = true;
-        ScrolMdouleTest module = Obj("Module").AddComponent<ScrolMdouleTest>();
+        ScrollModuleTest module = Obj("Module").AddComponent<ScrollModuleTest>();
         module.srect = list;
         module.preFabInst = Resources.Load<GameObject>("ModuleCopy");
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-public class ScrolMdouleTest : MonoBehaviour
+public class ScrollModuleTest : MonoBehaviour
 {
     public ScrollRect srect;
     private Vector2 firstPressPos;
