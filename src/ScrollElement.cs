@@ -11,7 +11,7 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     
     private Vector2 firstPressPos;
     private Vector2 secondPressPos;
-    private Vector2 currentSwip;
+    private Vector2 currentSwipe;
     public ScrollRect srct;
     public GameObject preFabInst;
     private GameObject move;
@@ -39,7 +39,7 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         // item.
         if (Input.GetMouseButton(0))
         {
-            SwipeDedection();
+            SwipeDetection();
             Drags();
         }
         // Release anywhere ends the drag and re-enables scrolling; objGen stays false until the
@@ -67,20 +67,20 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     {
         srct.enabled = true;
     }
-    public void SwipeDedection()
+    public void SwipeDetection()
     {
         if (objGen)
         {
             secondPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-            currentSwip = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+            currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
 
             if (!objDrag && !inst)
             {
                 // Threshold is a quarter of the screen, with integer division: at 1080 pixels
                 // high, more than 270 down.
-                if (down && currentSwip.y < (Screen.height / 4) * -1f)
+                if (down && currentSwipe.y < (Screen.height / 4) * -1f)
                 {
-                    Vector2 direction = currentSwip.normalized;
+                    Vector2 direction = currentSwipe.normalized;
                     // With a unit vector, |x| < 0.5 keeps the swipe within 30 degrees of vertical.
                     if (direction.y < 0 && direction.x > -0.5f && direction.x < 0.5f)
                     {
@@ -97,9 +97,9 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
                 }
                 // If several directions pass in one frame, the !inst checks let only the first
                 // spawn.
-                if (up && currentSwip.y > (Screen.height / 4))
+                if (up && currentSwipe.y > (Screen.height / 4))
                 {
-                    Vector2 direction = currentSwip.normalized;
+                    Vector2 direction = currentSwipe.normalized;
                     if (direction.y > 0 && direction.x > -0.5f && direction.x < 0.5f)
                     {
                         Debug.Log("up swipe");
@@ -112,9 +112,9 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
                         }
                     }
                 }
-                if (left && currentSwip.x < (Screen.width / 4) * -1f)
+                if (left && currentSwipe.x < (Screen.width / 4) * -1f)
                 {
-                    Vector2 direction = currentSwip.normalized;
+                    Vector2 direction = currentSwipe.normalized;
                     if (direction.x < 0 && direction.y > -0.5f && direction.y < 0.5f)
                     {
                         Debug.Log("left swipe");
@@ -127,9 +127,9 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
                         }
                     }
                 }
-                if (right && currentSwip.x > (Screen.width / 4))
+                if (right && currentSwipe.x > (Screen.width / 4))
                 {
-                    Vector2 direction = currentSwip.normalized;
+                    Vector2 direction = currentSwipe.normalized;
                     if (direction.x > 0 && direction.y > -0.5f && direction.y < 0.5f)
                     {
                         Debug.Log("right swipe");
@@ -149,9 +149,9 @@ public class ScrollElement : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     {
         if (move != null)
         {
-            Vector3 poss = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            Vector3 movevaaa = new Vector3(poss.x, poss.y, 0f);
-            move.transform.position=movevaaa;
+            Vector3 pointerPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 dragPosition = new Vector3(pointerPosition.x, pointerPosition.y, 0f);
+            move.transform.position=dragPosition;
             // Scrolling stays off while a copy is dragged, so the bar does not move under the
             // finger.
             srct.enabled = false;

@@ -7,7 +7,7 @@ public class ScrollModuleTest : MonoBehaviour
     public ScrollRect srect;
     private Vector2 firstPressPos;
     private Vector2 secondPressPos;
-    private Vector2 currentSwip;
+    private Vector2 currentSwipe;
     public GameObject preFabInst;
     private GameObject move;
     public Button[] rectBtn;
@@ -43,33 +43,33 @@ public class ScrollModuleTest : MonoBehaviour
       
         
         secondPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-        currentSwip = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+        currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
         // Normalized so the 0.5 bounds test direction, not distance; e.g. (0.3, -0.95) counts as
         // down.
-        currentSwip.Normalize();
-        Vector3 poss = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        currentSwipe.Normalize();
+        Vector3 pointerPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         // objDrag allows one copy per press; ButtonDown clears it.
-        if (currentSwip.y < 0 && currentSwip.x > -0.5f && currentSwip.x < 0.5f && !objDrag)
+        if (currentSwipe.y < 0 && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f && !objDrag)
         {
             Debug.Log("down swipe");
-            move = Instantiate(preFabInst, poss, Quaternion.identity);
+            move = Instantiate(preFabInst, pointerPosition, Quaternion.identity);
             objDrag = true;
         }
-        if (currentSwip.x < 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
+        if (currentSwipe.x < 0 && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f)
         {
             Debug.Log("left swipe " + srect.content.anchoredPosition.x);
            
         }
-        if (currentSwip.x > 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
+        if (currentSwipe.x > 0 && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f)
         {
             Debug.Log("right swipe");
         }
         // The copy follows the pointer with z held at 0.
         if (objDrag)
         {
-            Vector3 movevaaa = new Vector3(poss.x, poss.y, 0f);
-            move.transform.position = movevaaa;
+            Vector3 dragPosition = new Vector3(pointerPosition.x, pointerPosition.y, 0f);
+            move.transform.position = dragPosition;
         }
       
     }
