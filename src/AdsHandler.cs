@@ -109,9 +109,9 @@ public class AdsHandler : MonoBehaviour {
 		Debug.Log ("Chartboost Init");
 	}
 
-	public void ShowChartbost()
+	public void ShowChartboost()
 	{
-		Chartboost.showInterstitial(CBLocation.Default);//show Chartbost Image
+		Chartboost.showInterstitial(CBLocation.Default);//show Chartboost Image
 		Debug.Log ("Chartboost show ");
 
 	}

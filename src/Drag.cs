@@ -102,7 +102,7 @@ public class Drag : MonoBehaviour
                 {
                     Destroy(gameObject.GetComponent<Drag>());
                     gameObject.transform.DOMove(new Vector3(-1, 1.7863f, 0), 1.0f);
-                    FindObjectOfType<Scene1>().OilBotle();
+                    FindObjectOfType<Scene1>().OilBottle();
                 }
             }
         }
@@ -206,7 +206,7 @@ public class Drag : MonoBehaviour
                 {
                     Destroy(gameObject.GetComponent<Drag>());
                     gameObject.transform.DOMove(new Vector3(0, 1.7863f, 0), 1.0f);
-                    FindObjectOfType<Scene2>().BowlDroping();
+                    FindObjectOfType<Scene2>().BowlDropping();
                 }
             }
         }
@@ -219,7 +219,7 @@ public class Drag : MonoBehaviour
                 {
                     Destroy(gameObject.GetComponent<Drag>());
                     gameObject.transform.DOMove(new Vector3(0.0688954f, 0.5970932f, 0), 1.0f);
-                    FindObjectOfType<Scene2>().BakeinOven();
+                    FindObjectOfType<Scene2>().BakeInOven();
                 }
             }
         }

@@ -31,7 +31,7 @@ public class GamePlay : MonoBehaviour {
 
 	public void ShowChartBoost()
 	{
-		AdsHandler.Instance.ShowChartbost ();
+		AdsHandler.Instance.ShowChartboost ();
 	}
 
 	public void UnityAds()

@@ -16,7 +16,7 @@ public class Scene1 : MonoBehaviour
     {
         ItemsEnter();
         SoundManager.PlayMusic("Cooking");
-        AdsHandler.Instance.ShowChartbost();
+        AdsHandler.Instance.ShowChartboost();
     }
 
     // Update is called once per frame
@@ -114,16 +114,16 @@ public class Scene1 : MonoBehaviour
         GameObject.Find("Hint").transform.DOLocalMove(new Vector2(-4.275823f, 1.208142f), 1.0f).SetEase(Ease.Linear).SetDelay(0.5f);
         GameObject.Find("Item6").AddComponent<Drag>();
     }
-    public void OilBotle()
+    public void OilBottle()
     {
         HintBack();
-        StartCoroutine(OildBotle());
+        StartCoroutine(OilBottleAnim());
     }
     /// <summary>
     /// Total wait before Item3 is unlocked is 1 + 3.5 + 0.35 = 4.85 seconds; the particle is
     /// stopped before the sprite is switched back so the drip does not outlive the pour.
     /// </summary>
-    IEnumerator OildBotle()
+    IEnumerator OilBottleAnim()
     {
         yield return new WaitForSeconds(1);
         GameObject.Find("Item6").GetComponent<tk2dSprite>().SetSprite("Oil-Drop");

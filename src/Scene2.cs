@@ -28,7 +28,7 @@ public class Scene2 : MonoBehaviour
 
         }
     }
-    public void BowlDroping()
+    public void BowlDropping()
     {
         hint.SetActive(false);
         GameObject.Find("BowlBake").transform.DORotate(new Vector3(0, 0, -45), .5f, RotateMode.Fast);
@@ -55,7 +55,7 @@ public class Scene2 : MonoBehaviour
         GameObject.Find("Mold").AddComponent<Drag>();
 
     }
-    public void BakeinOven()
+    public void BakeInOven()
     {
         GameObject.Find("Mold").transform.DOScale(new Vector3(.5f, .5f, 1), .5f).SetDelay(.5f);
         hint.SetActive(false);
