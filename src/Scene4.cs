@@ -42,9 +42,8 @@ public class Scene4 : MonoBehaviour
         // and clears it when released.
         if(GameManager.Instance.maskIsActive && Input.GetMouseButton(0))
         {
-            Vector3 mousepos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            mousepos = wipingBag.transform.position;    
-            mousepos.z = 0.0f;
+            Vector3 maskPosition = wipingBag.transform.position;
+            maskPosition.z = 0.0f;
 
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
@@ -70,7 +69,7 @@ public class Scene4 : MonoBehaviour
                 }
                 else if(hit.collider.name == "Base")
                 {
-                    spawnObj = Instantiate(maskInstance, mousepos, Quaternion.identity);
+                    spawnObj = Instantiate(maskInstance, maskPosition, Quaternion.identity);
                      spawnObj.transform.SetParent(GameObject.Find("MaskSet").transform);
                 }
             }
